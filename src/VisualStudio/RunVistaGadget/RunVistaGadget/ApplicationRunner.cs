@@ -6,6 +6,7 @@ using System.IO;
 using EnvDTE80;
 using EnvDTE;
 using System.Diagnostics;
+using Process = System.Diagnostics.Process;
 using System.Text.RegularExpressions;
 
 namespace RunVistaGadget31.AdditionalApplicationsWrappers
