@@ -95,7 +95,7 @@ public class AddInTests : IDisposable
     public void TheRoutedCommandsAreSupportedAndEnabledAndNoOthers()
     {
         var vs = Start();
-        foreach (var command in new[] { "RunGadgetCommand", "OpenGadgetPropertiesWindowCommand", "OpenGadgetOutputDirectoryCommand", "OpenVistaSidebarControlConsoleCommand" })
+        foreach (var command in new[] { "RunGadgetCommand", "OpenGadgetPropertiesWindowCommand", "OpenGadgetOutputDirectoryCommand", "OpenVistaSidebarControlConsoleCommand", "OpenVistaSidebarPropertiesCommand" })
             Assert.Equal(Ready, vs.Status(command));
         Assert.Equal(default(vsCommandStatus), vs.Status("SomeOtherCommand"));
     }
@@ -205,6 +205,7 @@ public class AddInTests : IDisposable
     [Theory]
     [InlineData("OpenGadgetOutputDirectoryCommand")]
     [InlineData("OpenVistaSidebarControlConsoleCommand")]
+    [InlineData("OpenVistaSidebarPropertiesCommand")]
     public void TheWindowsProgramsStart(string command)
     {
         Set("GadgetOutputPath", dir + "/My.gadget");

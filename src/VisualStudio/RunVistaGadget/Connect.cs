@@ -237,6 +237,11 @@ namespace RunVistaGadget31
                 {
                     status = vsCommandStatus.vsCommandStatusSupported | vsCommandStatus.vsCommandStatusEnabled;
                 }
+
+                else if (commandName == addInInstance.ProgID + '.' + OPEN_VISTA_SIDEBAR_PROPERTIES_COMMAND_NAME)
+                {
+                    status = vsCommandStatus.vsCommandStatusSupported | vsCommandStatus.vsCommandStatusEnabled;
+                }
             }
         }
 
@@ -295,6 +300,12 @@ namespace RunVistaGadget31
                 else if (commandName == addInInstance.ProgID + '.' + OPEN_VISTA_SIDEBAR_CONTROL_CONSOLE_COMMAND_NAME)
                 {
                     OpenSidebarControlConsole();
+                    handled = true;
+                }
+
+                else if (commandName == addInInstance.ProgID + '.' + OPEN_VISTA_SIDEBAR_PROPERTIES_COMMAND_NAME)
+                {
+                    OpenSidebarProperties();
                     handled = true;
                 }
             }
@@ -383,6 +394,13 @@ namespace RunVistaGadget31
         {
             AdditionalApplicationsWrappers.SidebarControlConsoleRunner slrsc = new AdditionalApplicationsWrappers.SidebarControlConsoleRunner(applicationObject, true);
             string retVal = slrsc.GetOutputAndRunApplication();
+            ShowInOuputWindow(retVal);
+        }
+
+        private void OpenSidebarProperties()
+        {
+            AdditionalApplicationsWrappers.SidebarSettingsRunner ssr = new AdditionalApplicationsWrappers.SidebarSettingsRunner(applicationObject, true);
+            string retVal = ssr.GetOutputAndRunApplication();
             ShowInOuputWindow(retVal);
         }
 
