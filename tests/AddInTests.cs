@@ -66,11 +66,13 @@ public class AddInTests : IDisposable
         return Start(dir + "/MyGadget.csproj", dir + "/gadget.html=<html>new</html>");
     }
 
-    static void WaitFor(string path)
+    /// <summary>Waits for the Sidebar, which the add-in starts without waiting, to install the gadget.</summary>
+    static void WaitForInstall(string installed)
     {
-        for (int i = 0; i < 300 && !File.Exists(path); i++)
+        var files = new[] { "gadget.html", "gadget.xml", "images/icon.png", "style.css" }.Select(f => Path.Combine(installed, f));
+        for (int i = 0; i < 300 && !files.All(File.Exists); i++)
             System.Threading.Thread.Sleep(100);
-        Assert.True(File.Exists(path), path);
+        Assert.True(files.All(File.Exists), installed);
     }
 
     [Fact]
@@ -153,7 +155,7 @@ public class AddInTests : IDisposable
                 Shell("gcab", "-l \"" + dir + "/out/" + gadget + "\"").Split('\n').Where(l => l != "").Select(l => l.Split(' ')[0]).OrderBy(l => l));
             Assert.EndsWith("Application has been run sucessfully.", vs.Output);
             Assert.False(File.Exists(installed + "/earlier.txt"));
-            WaitFor(installed + "/images/icon.png");
+            WaitForInstall(installed);
         }
         finally
         {
@@ -179,7 +181,7 @@ public class AddInTests : IDisposable
             Assert.Contains("Successfully signed", vs.Output);
             Shell("osslsigncode", "extract-signature -in " + dir + "/out/" + gadget + " -out " + dir + "/signature");
             Assert.Contains("GadgetAuthor", Shell("openssl", "pkcs7 -inform DER -print_certs -in " + dir + "/signature"));
-            WaitFor(Path.Combine(Gadgets, gadget, "gadget.xml"));
+            WaitForInstall(Path.Combine(Gadgets, gadget));
         }
         finally
         {
