@@ -84,13 +84,13 @@ namespace VisualStudio
             addIn.OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
         }
 
-        /// <summary>The menu bar's captions, then each bar and menu that has buttons, with theirs.</summary>
+        /// <summary>Each bar that has controls (the menu bar always does) and each menu that has buttons, with their captions.</summary>
         public string Bars()
         {
             var text = new StringBuilder();
             foreach (Bar bar in Dte.CommandBars.List)
             {
-                if (bar.Name == "MenuBar" || bar.Controls.Count > 0)
+                if (bar.Controls.Count > 0)
                     text.AppendLine(bar.Name + ": " + Captions(bar.Controls));
                 foreach (Control menu in bar.Controls.List)
                     if (menu.CommandBar != null && menu.Controls.Count > 0)
