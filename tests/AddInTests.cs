@@ -22,7 +22,7 @@ public class AddInTests : IDisposable
     static readonly string Gadgets = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\Microsoft\Windows Sidebar\Gadgets\";
     static readonly string[] Buttons = { "Run gadget", "Open gadget properties window", "Open gadget output directory", "Open Vista Sidebar Control Console" };
 
-    readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "gadget-" + Guid.NewGuid().ToString("N"))).FullName;
+    readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "My Gadget " + Guid.NewGuid().ToString("N"))).FullName;
     Studio studio;
 
     Studio Start(string project = null, params string[] edits)
@@ -167,8 +167,8 @@ public class AddInTests : IDisposable
     public void RunGadgetSignsTheGadgetWhenAsked()
     {
         string gadget = "Test" + Guid.NewGuid().ToString("N") + ".gadget";
-        Shell("openssl", "req -x509 -newkey rsa:2048 -nodes -subj /CN=GadgetAuthor -days 2 -keyout " + dir + "/key.pem -out " + dir + "/cert.pem");
-        Shell("openssl", "pkcs12 -export -inkey " + dir + "/key.pem -in " + dir + "/cert.pem -passout pass:secret -out " + dir + "/author.pfx");
+        Shell("openssl", "req -x509 -newkey rsa:2048 -nodes -subj /CN=GadgetAuthor -days 2 -keyout \"" + dir + "/key.pem\" -out \"" + dir + "/cert.pem\"");
+        Shell("openssl", "pkcs12 -export -inkey \"" + dir + "/key.pem\" -in \"" + dir + "/cert.pem\" -passout pass:secret -out \"" + dir + "/author.pfx\"");
         Set("IsBuildSignedGadget", "1");
         Set("SigntoolPath", Stubs + @"\signtool.exe");
         Set("PfxFilePath", dir + "/author.pfx");
@@ -179,8 +179,8 @@ public class AddInTests : IDisposable
             vs.Run("RunGadgetCommand");
 
             Assert.Contains("Successfully signed", vs.Output);
-            Shell("osslsigncode", "extract-signature -in " + dir + "/out/" + gadget + " -out " + dir + "/signature");
-            Assert.Contains("GadgetAuthor", Shell("openssl", "pkcs7 -inform DER -print_certs -in " + dir + "/signature"));
+            Shell("osslsigncode", "extract-signature -in \"" + dir + "/out/" + gadget + "\" -out \"" + dir + "/signature\"");
+            Assert.Contains("GadgetAuthor", Shell("openssl", "pkcs7 -inform DER -print_certs -in \"" + dir + "/signature\""));
             WaitForInstall(Path.Combine(Gadgets, gadget));
         }
         finally

@@ -28,11 +28,11 @@ namespace RunVistaGadget31.AdditionalApplicationsWrappers
             string appArgs = string.Empty;
             if (string.IsNullOrEmpty(sPfxPassword))
             {
-                appArgs = string.Format(" sign /v  /f {0} /t {1} {2}", sPfxFilePath, sServer, GadgetPath);
+                appArgs = string.Format(" sign /v  /f \"{0}\" /t {1} {2}", sPfxFilePath, sServer, GadgetPath);
             }
             else
             {
-                appArgs = string.Format(" sign /v /f {0} /p {1} /t {2} {3}", sPfxFilePath, sPfxPassword, sServer, GadgetPath);
+                appArgs = string.Format(" sign /v /f \"{0}\" /p {1} /t {2} {3}", sPfxFilePath, sPfxPassword, sServer, GadgetPath);
             }
             return appArgs;
         }

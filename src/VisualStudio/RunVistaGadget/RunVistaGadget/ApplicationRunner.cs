@@ -159,7 +159,8 @@ namespace RunVistaGadget31.AdditionalApplicationsWrappers
         {
             string projectDirPath = Path.GetDirectoryName(project.FullName);
 
-            string ProjectDirWithoutSlash = projectDirPath.Substring(Path.GetPathRoot(projectDirPath).Length) + Path.DirectorySeparatorChar;
+            // the separator stays outside the quotes, where a backslash can't escape the closing quote
+            string ProjectDirWithoutSlash = "\"" + projectDirPath.Substring(Path.GetPathRoot(projectDirPath).Length) + "\"" + Path.DirectorySeparatorChar;
 
             string extensions = GadgetProp.AllowedExtensionsForGadget;
 
@@ -170,7 +171,7 @@ namespace RunVistaGadget31.AdditionalApplicationsWrappers
             for (int i = 0; i < exts.Length; i++)
             {
                 if(!String.IsNullOrEmpty(exts[i].Trim()))
-                    sb.Append(String.Format(" {0}{1}{2}", projectDirPath, Path.DirectorySeparatorChar, exts[i].Trim()));
+                    sb.Append(String.Format(" \"{0}{1}{2}\"", projectDirPath, Path.DirectorySeparatorChar, exts[i].Trim()));
             }
 
             string GetAppArguments = " -r -p -P " + ProjectDirWithoutSlash + " n " + GadgetPath + sb.ToString();
