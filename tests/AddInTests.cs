@@ -122,6 +122,7 @@ public class AddInTests : IDisposable
         Assert.True(Find<Panel>("pnlSignedGadgetBuildOptions").Enabled);
         Find<TextBox>("txtCabarcPath").Text = @"/tools\cabarc.exe";
         Find<TextBox>("txtSigntoolPath").Text = @"/tools\signtool.exe";
+        Find<TextBox>("txtPrivateKeyPassword").Text = "secret";
         Find<TextBox>("txtShortcutForRunGadget").Text = "ctrl+alt+g";
         // the add-in asks before it rewrites the shortcut: answer OK
         var timer = new Timer { Interval = 100 };
@@ -134,6 +135,8 @@ public class AddInTests : IDisposable
         Assert.Equal(@"/tools\cabarc.exe", Registry.GetValue(Key, "ArchivatorPath", null));
         Assert.Equal(@"/tools\signtool.exe", Registry.GetValue(Key, "SigntoolPath", null));
         Assert.Equal("1", Registry.GetValue(Key, "IsBuildSignedGadget", null));
+        Assert.DoesNotContain("secret", (string)Registry.GetValue(Key, "PfxPassword", null));
+        Assert.Equal("secret", new RunVistaGadget31.GadgetProperties().PfxPassword);
         Assert.Equal("ctrl+alt+g", Registry.GetValue(Key, "ShortcutForRunGadget", null));
         Assert.Equal(new object[] { "Global::ctrl+alt+g" }, vs.Dte.Commands.Item(ProgID + "RunGadgetCommand", 0).Bindings);
     }
@@ -172,7 +175,7 @@ public class AddInTests : IDisposable
         Set("IsBuildSignedGadget", "1");
         Set("SigntoolPath", Stubs + @"\signtool.exe");
         Set("PfxFilePath", dir + "/author.pfx");
-        Set("PfxPassword", "secret");
+        new RunVistaGadget31.GadgetProperties().PfxPassword = "secret";
         var vs = StartWithGadgetProject(gadget);
         try
         {

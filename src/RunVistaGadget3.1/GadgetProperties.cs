@@ -1,4 +1,6 @@
 using System;
+using System.Security.Cryptography;
+using System.Text;
 using Microsoft.Win32;
 
 namespace RunVistaGadget31
@@ -61,10 +63,25 @@ namespace RunVistaGadget31
         {
             get
             {
-                return GetRegistryKey("PfxPassword");
+                // kept encrypted for the current user; a password saved before in plain text is read as it is
+                string regKey = GetRegistryKey("PfxPassword");
+                try
+                {
+                    return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(regKey), null, DataProtectionScope.CurrentUser));
+                }
+                catch (FormatException)
+                {
+                    return regKey;
+                }
+                catch (CryptographicException)
+                {
+                    return regKey;
+                }
             }
             set
             {
+                if (!string.IsNullOrEmpty(value))
+                    value = Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(value), null, DataProtectionScope.CurrentUser));
                 SetRegistryKey(value, "PfxPassword");
             }
         }
