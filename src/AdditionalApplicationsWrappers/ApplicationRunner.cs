@@ -174,15 +174,12 @@ namespace RunVistaGadget31.AdditionalApplicationsWrappers
                     sb.Append(String.Format(" \"{0}{1}{2}\"", projectDirPath, Path.DirectorySeparatorChar, exts[i].Trim()));
             }
 
-            string GetAppArguments = " -r -p -P " + ProjectDirWithoutSlash + " n " + GadgetPath + sb.ToString();
-
-            return GetAppArguments;
+            return " -r -p -P " + ProjectDirWithoutSlash + " n " + GadgetPath + sb.ToString();
         }
 
         public override string GetOutputAndRunApplication()
         {
-            GadgetProperties gp = new GadgetProperties();
-            CalledApplicationPath = gp.ArchivatorPath;
+            CalledApplicationPath = GadgetProp.ArchivatorPath;
             if (!IsExistCalledApplication(CalledApplicationPath, "CABARC.EXE"))
                 throw new Exception("Could not find required application CABARC.EXE. Please, define it with 'GadgetProperties' form."); 
 
@@ -201,8 +198,7 @@ namespace RunVistaGadget31.AdditionalApplicationsWrappers
             // nevertheless admin rights, can't open normally sidebar settings window
             // if run it with cpl, sidebar settings windows opens, but user can't assign changed settings.
 
-            string GetAppArguments = " /cpl";
-            return GetAppArguments;
+            return " /cpl";
         }
 
         /// <summary>

@@ -38,7 +38,6 @@ namespace RunVistaGadget31.AdditionalApplicationsWrappers
         {
             string gdgtName = Path.GetFileName(GadgetPath.Replace("\"", ""));
             string path = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\Microsoft\Windows Sidebar\Gadgets\";
-            string gadgetPath = path + gdgtName;
 
             try
             {

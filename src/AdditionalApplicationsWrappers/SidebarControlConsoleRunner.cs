@@ -24,8 +24,7 @@ namespace RunVistaGadget31.AdditionalApplicationsWrappers
 
         public override string GetOutputAndRunApplication()
         {
-            CalledApplicationPath =
-                CalledApplicationPath = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) +
+            CalledApplicationPath = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) +
                 Path.DirectorySeparatorChar +
                 @"Windows Sidebar\sidebar.exe";
 

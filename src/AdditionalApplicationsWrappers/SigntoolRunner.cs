@@ -39,8 +39,6 @@ namespace RunVistaGadget31.AdditionalApplicationsWrappers
 
         public override string GetOutputAndRunApplication()
         {
-            GadgetProperties GadgetProp = new GadgetProperties();
-
             CalledApplicationPath = GadgetProp.SigntoolPath;
             if (!IsExistCalledApplication(CalledApplicationPath, "SIGNTOOL.EXE"))
                 throw new Exception("Could not find required application SIGNTOOL.EXE. Please, define it with 'GadgetProperties' form.");
