@@ -158,7 +158,7 @@ namespace RunVistaGadget31
                 CommandBarButton openGadgetOutputControl;
                 CommandBarButton openVistaSidebarConsoleControl;
 
-                int CMD_RunCurrentDocument_Index;
+                int CMD_GadgetPopup_Index;
                 
                 CMD_Standard = commandBars[my_StandardToolbar_CommandName];
                 CMD_MenuBar = commandBars[my_MenuBar_CommandName];
@@ -186,9 +186,9 @@ namespace RunVistaGadget31
                 // Add during creation popup command bar to Command window:
 
                 CMD_Tools_Control = (CommandBarControl)CMD_Tools.Parent;
-                CMD_RunCurrentDocument_Index = CMD_Tools_Control.Index + 1;
+                CMD_GadgetPopup_Index = CMD_Tools_Control.Index + 1;
 
-                GadgetTemporaryCommandBarPopup = (CommandBarPopup)CMD_MenuBar.Controls.Add(MsoControlType.msoControlPopup, Type.Missing, Type.Missing, CMD_RunCurrentDocument_Index, true);
+                GadgetTemporaryCommandBarPopup = (CommandBarPopup)CMD_MenuBar.Controls.Add(MsoControlType.msoControlPopup, Type.Missing, Type.Missing, CMD_GadgetPopup_Index, true);
                 GadgetTemporaryCommandBarPopup.CommandBar.Name = "VistaGadgetDevelopmentCommandBarPopup";
                 GadgetTemporaryCommandBarPopup.Caption = "Gadget";
 
@@ -314,8 +314,8 @@ namespace RunVistaGadget31
 
         private void OpenGadgetOutputDirectory()
         {
-            var oogor = new AdditionalApplicationsWrappers.OpenGadgetOuputDirectoryRunner(applicationObject, true);
-            string retVal = oogor.GetOutputAndRunApplication();
+            var outputDirectoryRunner = new AdditionalApplicationsWrappers.OpenGadgetOuputDirectoryRunner(applicationObject, true);
+            string retVal = outputDirectoryRunner.GetOutputAndRunApplication();
             ShowInOuputWindow(retVal);
         }
 
@@ -392,8 +392,8 @@ namespace RunVistaGadget31
 
         private void OpenSidebarControlConsole()
         {
-            AdditionalApplicationsWrappers.SidebarControlConsoleRunner slrsc = new AdditionalApplicationsWrappers.SidebarControlConsoleRunner(applicationObject, true);
-            string retVal = slrsc.GetOutputAndRunApplication();
+            AdditionalApplicationsWrappers.SidebarControlConsoleRunner controlConsoleRunner = new AdditionalApplicationsWrappers.SidebarControlConsoleRunner(applicationObject, true);
+            string retVal = controlConsoleRunner.GetOutputAndRunApplication();
             ShowInOuputWindow(retVal);
         }
 
@@ -406,15 +406,15 @@ namespace RunVistaGadget31
 
         private void CreateGadget()
         {
-            AdditionalApplicationsWrappers.ApplicationRunner CabarcRunner = new AdditionalApplicationsWrappers.CabarcRunner(applicationObject);
-            string retVal = CabarcRunner.GetOutputAndRunApplication();
+            AdditionalApplicationsWrappers.ApplicationRunner cabarcRunner = new AdditionalApplicationsWrappers.CabarcRunner(applicationObject);
+            string retVal = cabarcRunner.GetOutputAndRunApplication();
             ShowInOuputWindow(retVal);
         }
 
         private void SignGadget()
         {
-            AdditionalApplicationsWrappers.ApplicationRunner SignToolRunner = new AdditionalApplicationsWrappers.SigntoolRunner(applicationObject);
-            string ret = SignToolRunner.GetOutputAndRunApplication();
+            AdditionalApplicationsWrappers.ApplicationRunner signtoolRunner = new AdditionalApplicationsWrappers.SigntoolRunner(applicationObject);
+            string ret = signtoolRunner.GetOutputAndRunApplication();
             ShowInOuputWindow(ret);
         }
 

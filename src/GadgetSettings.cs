@@ -41,7 +41,7 @@ namespace RunVistaGadget31
             {
                 SaveSigntoolPath();
                 SavePfxFilePath();
-                SavePfxPwdPath();
+                SavePfxPassword();
             }
         }
 
@@ -85,7 +85,7 @@ namespace RunVistaGadget31
             GadgetProp.PfxFilePath = txtPfxFilePath.Text;
         }
 
-        private void SavePfxPwdPath()
+        private void SavePfxPassword()
         {
             GadgetProp.PfxPassword = txtPrivateKeyPassword.Text;
         }
@@ -113,7 +113,7 @@ namespace RunVistaGadget31
             LoadIsBuildSignedGadget();
             LoadSigntoolPath();
             LoadPfxFilePath();
-            LoadPfxPwdPath();
+            LoadPfxPassword();
             LoadAllowedFileExtensions();
         }
 
@@ -162,7 +162,7 @@ namespace RunVistaGadget31
             }
         }
 
-        private void LoadPfxPwdPath()
+        private void LoadPfxPassword()
         {
             if (!string.IsNullOrEmpty(GadgetProp.PfxPassword))
             {

@@ -36,12 +36,12 @@ namespace RunVistaGadget31.AdditionalApplicationsWrappers
 
         private void CleanPreviousGadget()
         {
-            string gdgtName = Path.GetFileName(GadgetPath.Replace("\"", ""));
+            string gadgetName = Path.GetFileName(GadgetPath.Replace("\"", ""));
             string path = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\Microsoft\Windows Sidebar\Gadgets\";
 
             try
             {
-                string[] dirs = Directory.GetDirectories(path, gdgtName + "*");
+                string[] dirs = Directory.GetDirectories(path, gadgetName + "*");
                 foreach (string dir in dirs)
                 {
                     Directory.Delete(dir, true);
