@@ -125,8 +125,8 @@ namespace RunVistaGadget31
             get
             {
                 RegistryKey key = Registry.CurrentUser.OpenSubKey(ADDIN_REGISTRYKEY, false);
-                string regKeyStr = (string)key.GetValue("IsBuildSignedGadget", "0");
-                if (regKeyStr == "0")
+                string regKeyStr = (string)key.GetValue("IsBuildSignedGadget", DefaultRegKey);
+                if (regKeyStr == DefaultRegKey)
                     regKeyStr = string.Empty;
                 return !string.IsNullOrEmpty(regKeyStr);
             }
